@@ -88,7 +88,7 @@ public class ScorCount : MonoBehaviour
             obj = (GameObject)Instantiate(MoveScore,MoveScore.transform.position,Quaternion.identity);
             obj.SetActive(true);
             obj.transform.SetParent(canvas.transform, false);
-            obj.transform.GetChild(0).GetComponent<Text>().text = "+"+Midtext.text;
+            obj.transform.GetChild(0).GetComponent<Text>().text = Midtext.text;
             flagCheck = false;
             StartCoroutine(updateScore());
         }
