@@ -70,6 +70,14 @@ public class AdmobInterstitial : MonoBehaviour
     {
         print("[AdmobInterstitial]-> instantiateInterstitital ()");
         interstitial = new InterstitialAd(AdNetwork.AD_MOB_INTERSTITIAL_ID);
+        interstitial.OnAdLoaded += HandleAdLoaded;
+        interstitial.OnAdFailedToLoad += HandleAdFailedToLoad;
+        interstitial.OnAdOpening += HandleAdOpened;
+        // Both close handlers clear isLoaded, so show() requests a fresh ad after one has been
+        // displayed.
+        interstitial.OnAdClosed += HandleAdClosing;
+        interstitial.OnAdClosed += HandleAdClosed;
+        interstitial.OnAdLeavingApplication += HandleAdLeftApplication;
 
 
         // This must be set before requestInterstitial, which returns early while instantiated is
@@ -98,15 +106,6 @@ public class AdmobInterstitial : MonoBehaviour
                 .Build();
         // Load the interstitial with the request.
         interstitial.LoadAd(request);
-
-        interstitial.OnAdLoaded += HandleAdLoaded;
-        interstitial.OnAdFailedToLoad += HandleAdFailedToLoad;
-        interstitial.OnAdOpening += HandleAdOpened;
-        // Both close handlers clear isLoaded, so show() requests a fresh ad after one has been
-        // displayed.
-        interstitial.OnAdClosed += HandleAdClosing;
-        interstitial.OnAdClosed += HandleAdClosed;
-        interstitial.OnAdLeavingApplication += HandleAdLeftApplication;
     }
 
     public void HandleAdLoaded(object sender, EventArgs args)

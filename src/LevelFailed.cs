@@ -43,7 +43,8 @@ public class LevelFailed : MonoBehaviour
         _levelScore.text = Singleton<GameManager>.Instance.Score.ToString();
         _Coins.text = Singleton<GameManager>.Instance.Coins.ToString();
         // VideoWatched runs when the rewarded video reports completion while this screen is set
-        // up.
+        // up, once however often the screen has been enabled.
+        _rewardedVideo.RewardedVideoCompleted -= VideoWatched;
         _rewardedVideo.RewardedVideoCompleted += VideoWatched;
     }
 

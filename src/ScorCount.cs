@@ -35,11 +35,13 @@ public class ScorCount : MonoBehaviour
         //按下加分，松开和加分与扣分并存为扣分
         if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow))
         {
-            // Held arrow keys only set the flag. Only OnKeyRelease clears it.
+            // Held arrow keys set the flag; letting one go clears it, as OnKeyRelease does.
             flag = true;
         }
         else
         {
+            if (Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetKeyUp(KeyCode.RightArrow))
+                flag = false;
         }
         ScoreCount();
     }

@@ -28,7 +28,7 @@ namespace GoogleMobileAds.Api
 
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-        /// <summary>As with the plug-in, the load ends on a later frame, so its caller has subscribed by then.</summary>
+        /// <summary>As with the plug-in, the load ends on a later frame.</summary>
         public void LoadAd(AdRequest request)
         {
             Engine.nextFrame.Add(() => { if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty); });

@@ -242,6 +242,7 @@ namespace UnityEngine
                     }
                     behaviour.Send("Update", null);
                 }
+                Input.released.Clear();
                 foreach (MonoBehaviour behaviour in live)
                     foreach (MonoBehaviour.Routine routine in behaviour.routines.ToArray())
                         if (routine.until <= Time.now + 1e-6 && behaviour.routines.Contains(routine))
@@ -281,14 +282,18 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
+
+        /// <summary>True in the one frame after the key was let go.</summary>
+        public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
 
         /// <summary>Host: presses or releases a key.</summary>
         public static void SetKey(KeyCode key, bool down)
         {
             if (down) held.Add(key);
-            else held.Remove(key);
+            else if (held.Remove(key)) released.Add(key);
         }
     }
 

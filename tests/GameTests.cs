@@ -167,10 +167,9 @@ public class GameTests
         int score = GameManager.Instance.Score;
 
         scoring.OnRacePressed();
-        Input.SetKey(KeyCode.LeftArrow, true);
+        scoring.OnKeyPressed();
         Engine.Step(3);
         Assert.Equal("+3", scoring.Midtext.text);
-        Input.SetKey(KeyCode.LeftArrow, false);
         scoring.OnRaceReleased();
         Engine.Step(60);
         Assert.Equal("+3", scoring.Midtext.text);
@@ -185,6 +184,14 @@ public class GameTests
         Assert.Equal("3", scoring.ScoreText.text);
         Assert.Equal(score + 3, GameManager.Instance.Score);
         Assert.Equal("0", scoring.Midtext.text);
+
+        // Letting an arrow key go banks the bonus as OnKeyRelease does.
+        scoring.OnRacePressed();
+        Input.SetKey(KeyCode.LeftArrow, true);
+        Engine.Step(2);
+        Input.SetKey(KeyCode.LeftArrow, false);
+        Engine.Step(51);
+        Assert.Equal("5", scoring.ScoreText.text);
     }
 
     [Fact]
