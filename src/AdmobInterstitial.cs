@@ -54,7 +54,7 @@ public class AdmobInterstitial : MonoBehaviour
         // _instance keeps the ad from being created twice.
         if (!_instance.instantiated) {
             // if the interstitial is instantiated earlier ignore this step
-            _instance.instantiateInterstitital();
+            _instance.instantiateInterstitial();
         }
     }
 
@@ -66,9 +66,9 @@ public class AdmobInterstitial : MonoBehaviour
     {
     }
 
-    private void instantiateInterstitital()
+    private void instantiateInterstitial()
     {
-        print("[AdmobInterstitial]-> instantiateInterstitital ()");
+        print("[AdmobInterstitial]-> instantiateInterstitial ()");
         interstitial = new InterstitialAd(AdNetwork.AD_MOB_INTERSTITIAL_ID);
         interstitial.OnAdLoaded += HandleAdLoaded;
         interstitial.OnAdFailedToLoad += HandleAdFailedToLoad;
