@@ -7,7 +7,7 @@ public class CoinPicking : MonoBehaviour
 {
 
   public GameObject CoinPickImage;
-  Image CoinText;
+  Image CoinImage;
   BoxCollider boxCol;
   MeshRenderer MeshRend;
   public Text coinCount;
@@ -18,7 +18,7 @@ public class CoinPicking : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        CoinText = CoinPickImage.GetComponent<Image>();
+        CoinImage = CoinPickImage.GetComponent<Image>();
 
         this.CointTextMain.text = GameManager.Instance.Coins.ToString();
     }
@@ -46,7 +46,7 @@ public class CoinPicking : MonoBehaviour
             GameManager.Instance.Coins = GameManager.Instance.Coins + 25;
             CointTextMain.text = GameManager.Instance.Coins.ToString();
             this.coinCount.text = "+" + 25.ToString();
-            this.CoinText.enabled = true;
+            this.CoinImage.enabled = true;
         }
     }
 
